@@ -211,7 +211,7 @@ namespace Closures {
                 // With ascending stops, t0 ≤ offset < t1, so t1 - t0 is positive and t lies in [0,
                 // 1). Example: stops at 0.2 and 0.6 with offset 0.5 give t = 0.75. Duplicate
                 // positions produce a hard step to the later stop.
-                return (global::VelneNix.Maths.Rgba.Lerp (left,  right,  ((float)global::VelneNix.Maths.Scalar.Clamp ((((float)(((float)(offset - t0)) / ((float)(t1 - t0)))), 0f,  1f)))));
+                return (global::VelneNix.Maths.Rgba.Lerp (left,  right,  ((float)global::VelneNix.Maths.Scalar.Clamp (((float)(((float)(offset - t0)) / ((float)(t1 - t0)))), 0f,  1f))));
             }
         }
     }

@@ -103,5 +103,18 @@ namespace VelneNix.Maths {
             }
             return numArray;
         }
+
+        /// <summary>
+        /// Slot i holds lacunarity^(-i*h). The last slot is scaled by the fractional part of
+        /// octaves, the remainder octave, so exactly 3 octaves gives [1, 0.5, 0.25, 0] for
+        /// lacunarity 2 and h 1, and 2.5 octaves gives [1, 0.5, 0.25, 0.0625].
+        /// </summary>
+        internal static float cw(float octaves, float lacunarity, float h, int count, int i) {
+            float weight = Scalar.Pow(lacunarity, -i * h);
+            if (i == count - 1) {
+                weight = weight * (octaves - (int) octaves);
+            }
+            return weight;
+        }
     }
 }

@@ -20,6 +20,23 @@ namespace VelneNix.Maths
         internal float element31;
         internal float element32;
         internal float element33;
+
+        /// <summary>
+        /// Takes the nine elements row by row, m11 to m33.
+        /// </summary>
+        public Matrix(float m11, float m12, float m13, float m21, float m22, float m23, float m31, float m32, float m33)
+        {
+            this.element11 = m11;
+            this.element12 = m12;
+            this.element13 = m13;
+            this.element21 = m21;
+            this.element22 = m22;
+            this.element23 = m23;
+            this.element31 = m31;
+            this.element32 = m32;
+            this.element33 = m33;
+        }
+
         public float M11
         {
             get

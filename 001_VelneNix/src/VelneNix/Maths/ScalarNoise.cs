@@ -305,8 +305,8 @@ namespace VelneNix.Maths
 
     internal static float repeatingSample2(Func<Vector, Vector> transform, Vector p)
     {
-      float x = p.x;
-      float y = p.y;
+      float x = p.xValue;
+      float y = p.yValue;
       // Each axis is mapped onto a circle, x into the (cos, sin) pair, and the pairs form a point
       // on a 4D torus. The sample therefore repeats whenever x or y moves by 2. For example, x = 0
       // and x = 2 give the same cos and sin. Dividing by TwoPi shrinks the circle's radius to
@@ -320,7 +320,7 @@ namespace VelneNix.Maths
       // that is not periodic-preserving still keeps the tiling, since it only sees torus points.
       Vector vector1 = transform.Invoke(new Vector(num1, num2));
       Vector vector2 = transform.Invoke(new Vector(num3, num4));
-      return ScalarNoise.sample4(vector1.x, vector1.y, vector2.x, vector2.y);
+      return ScalarNoise.sample4(vector1.xValue, vector1.yValue, vector2.xValue, vector2.yValue);
     }
   }
 }

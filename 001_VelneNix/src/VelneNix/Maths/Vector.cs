@@ -224,7 +224,7 @@ namespace VelneNix.Maths
         {
             // %f prints six decimals, for example "X 1.000000 Y -2.500000".
             FSharpFunc<float, FSharpFunc<float, string>> formatter = PrintfModule.PrintFormatToStringThen<FSharpFunc<float, FSharpFunc<float, string>>>(new PrintfFormat<FSharpFunc<float, FSharpFunc<float, string>>, Unit, string, string, Tuple<float, float>>("X %f Y %f"));
-            return FSharpFunc<float, float>.InvokeFast<string>(new Closures.Curried.CurriedFloatStringClosure(formatter), this.X, this.Y);
+            return FSharpFunc<float, float>.InvokeFast<string>(new Closures.CurryClosures.CurriedStringClosure2(formatter), this.X, this.Y);
         }
 
         public static VelneNix.Maths.Vector Zero {
@@ -377,7 +377,7 @@ namespace VelneNix.Maths
                 float fromAngle = (1f - fraction) * angle;
                 VelneNix.Maths.Vector fromA = unitA * ((float)Math.Sin((double)fromAngle) * inverseSin);
                 float towardAngle = fraction * angle;
-                VelneNix.Maths.Vector towardB = b * ((float)Math.Sin((double)towardAngle) * inverseSin);
+                VelneNix.Maths.Vector towardB = unitB * ((float)Math.Sin((double)towardAngle) * inverseSin);
                 direction = fromA + towardB;
             }
             return direction * (magnitudeA * magnitudeB);
