@@ -22,6 +22,8 @@ namespace VelneNix.Tests
             Assert.Equal(new Vector(2, 3), Vector.Lerp(b, a, 0.5f));
             // b is not of unit length, yet the direction turns by exactly maxRadians (30 degrees).
             Assert.Equal(30f, Vector.SlerpClamped(new Vector(2, 0), new Vector(0, 2), Scalar.Pi / 6).Degrees, 3);
+            // The unit dot of (1, 4) with itself rounds just above 1; the result keeps a's direction.
+            Near.Equal(new Vector(1, 4) * Scalar.Sqrt(17), Vector.SlerpClamped(new Vector(1, 4), new Vector(1, 4), 0.5f));
             Assert.Equal(90f, Vector.FromDegrees(90).Degrees, 4);
             Assert.True(new Vector(1, 9).CompareTo(new Vector(2, 0)) < 0);
             Assert.Equal("X 1.000000 Y -2.500000", new Vector(1, -2.5f).ToString());

@@ -358,8 +358,8 @@ namespace VelneNix.Maths
             VelneNix.Maths.Vector unitA = a / magnitudeA;
             VelneNix.Maths.Vector unitB = b / magnitudeB;
             // Acos gives 0..π. Rounding can push the dot of two unit vectors just past 1, where
-            // Acos returns NaN.
-            float angle = (float)Math.Acos((double)Vector.Dot(unitA, unitB));
+            // Acos returns NaN, so the dot is clamped to -1..1 first.
+            float angle = (float)Math.Acos((double)Scalar.Clamp(Vector.Dot(unitA, unitB), -1f, 1f));
             VelneNix.Maths.Vector direction;
             // Equal directions take a separate path because the general path divides by
             // sin(angle), which is 0 here.
