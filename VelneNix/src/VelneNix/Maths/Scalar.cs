@@ -19,7 +19,7 @@ namespace VelneNix.Maths
         {
             get
             {
-                return e.j.Maths.Scalar.HalfPiValue;
+                return Internal.Scalar.HalfPiValue;
             }
         }
 
@@ -30,7 +30,7 @@ namespace VelneNix.Maths
         {
             get
             {
-                return e.j.Maths.Scalar.TwoPiValue;
+                return Internal.Scalar.TwoPiValue;
             }
         }
 
@@ -41,7 +41,7 @@ namespace VelneNix.Maths
         {
             get
             {
-                return e.j.Maths.Scalar.Rad2DegValue;
+                return Internal.Scalar.Rad2DegValue;
             }
         }
 
@@ -52,7 +52,7 @@ namespace VelneNix.Maths
         {
             get
             {
-                return e.j.Maths.Scalar.Deg2RadValue;
+                return Internal.Scalar.Deg2RadValue;
             }
         }
 
@@ -107,7 +107,7 @@ namespace VelneNix.Maths
     }
 }
 
-namespace e.j.Maths
+namespace VelneNix.Maths.Internal
 {
     internal static class Scalar
     {
