@@ -7,12 +7,12 @@ namespace VelneNix.Maths
     /// This class holds static factories for functions of a 2D position. Each member builds a new
     /// function object and passes it to Interop to get a Func&lt;Vector, T&gt;.
     /// </summary>
-    [CompilationMapping((SourceConstructFlags)3), Serializable]
+    [CompilationMapping(SourceConstructFlags.ObjectType), Serializable]
     public class Func2
     {
-        public static Func<Vector, a> Constant<a>(a value)
+        public static Func<Vector, T> Constant<T>(T value)
         {
-            return Interop.func2<a>(new ConstantFunction<a>(value));
+            return Interop.func2<T>(new ConstantFunction<T>(value));
         }
 
         public static Func<Vector, float> Distance
@@ -78,9 +78,9 @@ namespace VelneNix.Maths
         /// The caller's selector is wrapped in a TupleSelectorFunction so that it fits combine2,
         /// like the fixed pair functions above.
         /// </summary>
-        public static Func<Vector, c> Combine<a, b, c>(Func<Vector, a> d, Func<Vector, b> f, Func<a, b, c> selector)
+        public static Func<Vector, TResult> Combine<T1, T2, TResult>(Func<Vector, T1> d, Func<Vector, T2> f, Func<T1, T2, TResult> selector)
         {
-            return Interop.combine2<a, b, c>(d, f, new TupleSelectorFunction<a, b, c>(selector));
+            return Interop.combine2<T1, T2, TResult>(d, f, new TupleSelectorFunction<T1, T2, TResult>(selector));
         }
 
         public static Func<Vector, float> Noise
@@ -175,9 +175,9 @@ namespace VelneNix.Maths
             return Interop.func2<float>(new RidgedFractalFunction(basis, lacunarity, offset, gain, exponents));
         }
 
-        public static Func<Vector, a> VariableLacunarity<a>(Func<Vector, a> basis, Func<Vector, Vector> vectorNoise, float distortion)
+        public static Func<Vector, T> VariableLacunarity<T>(Func<Vector, T> basis, Func<Vector, Vector> vectorNoise, float distortion)
         {
-            return Interop.func2<a>(new DomainWarpFunction<a>(basis, vectorNoise, distortion));
+            return Interop.func2<T>(new DomainWarpFunction<T>(basis, vectorNoise, distortion));
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using Microsoft.FSharp.Core;
 namespace VelneNix.Maths
 {
     [Serializable]
-    [CompilationMapping((SourceConstructFlags)3)]
+    [CompilationMapping(SourceConstructFlags.ObjectType)]
     public partial class Matrix
     {
         /// <summary>
