@@ -8,7 +8,7 @@ namespace Closures {
         /// that order to the Rgba constructor. stops therefore needs at least five columns.
         /// </summary>
         internal static global::System.Tuple<float,  global::VelneNix.Maths.Rgba> MakeFloatStop (float[,] stops, int i) {
-            return (new global::System.Tuple<float,  global::VelneNix.Maths.Rgba> (((float)stops [i, 0]), (new global::VelneNix.Maths.Rgba (((float)stops [i, 1]), ((float)stops [i, 2]), ((float)stops [i, 3]), ((float)stops [i, 4])))));
+            return (new global::System.Tuple<float,  global::VelneNix.Maths.Rgba> (stops [i, 0], (new global::VelneNix.Maths.Rgba (stops [i, 1], stops [i, 2], stops [i, 3], stops [i, 4]))));
         }
         /// <summary>
         /// Column 0 is a position divided by max; for example, 51 with max 255 gives 0.2. Column 1
@@ -16,7 +16,7 @@ namespace Closures {
         /// infinity or NaN instead of throwing.
         /// </summary>
         internal static global::System.Tuple<float,  global::VelneNix.Maths.Rgba> MakeUIntStop (uint[,] stops, uint max, int i) {
-            return (new global::System.Tuple<float,  global::VelneNix.Maths.Rgba> ((((float)(((double)stops [i, 0])) / ((float)(((double)max))))), (global::VelneNix.Maths.Rgba.FromUInt32 (((uint)stops [i, 1])))));
+            return (new global::System.Tuple<float,  global::VelneNix.Maths.Rgba> ((float)stops [i, 0] / (float)max, (global::VelneNix.Maths.Rgba.FromUInt32 (stops [i, 1]))));
         }
         /// <summary>
         /// Logistic curve centred where s + shift = 0.5, so that input gives 0.5. With scale 4, an
@@ -32,13 +32,10 @@ namespace Closures {
                 this.shift = shift;
             }
             public sealed override float Invoke (float s) {
-                float numerator = 1f;
-                float one = 1f;
                 float exponent = -((s + shift) * 2f - 1f) * scale;
                 // When the exponent is large, Math.Exp overflows to infinity and the quotient
                 // becomes 0, not NaN.
-                float result = ((float)(numerator / ((float)(one + ((float)global::System.Math.Exp (((double)exponent)))))));
-                return result;
+                return 1f / (1f + (float)global::System.Math.Exp (exponent));
             }
         }
         [global::System.Serializable]
@@ -50,9 +47,7 @@ namespace Closures {
                 this.shift = shift;
             }
             public sealed override float Invoke (float s) {
-                float result;
-                result = (((float)(((float)(((float)s)) * ((float)scale))) + ((float)shift)));
-                return result;
+                return s * scale + shift;
             }
         }
         [global::System.Serializable]
@@ -64,9 +59,7 @@ namespace Closures {
                 this.max = max;
             }
             public sealed override float Invoke (float s) {
-                float result;
-                result = (global::VelneNix.Maths.Scalar.Clamp (s, min, max));
-                return result;
+                return global::VelneNix.Maths.Scalar.Clamp (s, min, max);
             }
         }
         /// <summary>
@@ -86,7 +79,7 @@ namespace Closures {
                 if ((s <= min)) {
                     return 0f;
                 } else if ((s < max)) {
-                    return ((((float)(((float)(s - ((float)min))) / ((float)(max - ((float)min)))))));
+                    return (s - min) / (max - min);
                 } else {
                     return 1f;
                 };
@@ -130,11 +123,11 @@ namespace Closures {
                 if ((s < (min - minMargin))) {
                     return 0f;
                 } else if ((s < min)) {
-                    return ((((float)(1f - (((float)((min - ((float)s)))) / ((float)minMargin))))));
+                    return 1f - (min - s) / minMargin;
                 } else if ((s < max)) {
                     return 1f;
                 } else if ((s < (max + maxMargin))) {
-                    return ((((float)(1f - (((float)((s - ((float)max)))) / ((float)maxMargin))))));
+                    return 1f - (s - max) / maxMargin;
                 } else {
                     return 0f;
                 };
@@ -145,9 +138,7 @@ namespace Closures {
             internal FirstItemSelector () {
             }
             public sealed override float Invoke (global::System.Tuple<float,  global::VelneNix.Maths.Rgba> tuple) {
-                float position;
-                position = tuple.Item1;
-                return position;
+                return tuple.Item1;
             }
         }
         [global::System.Serializable]
@@ -155,9 +146,7 @@ namespace Closures {
             internal SecondItemSelector () {
             }
             public sealed override float Invoke (global::System.Tuple<float,  global::VelneNix.Maths.Rgba> tuple) {
-                float position;
-                position = tuple.Item1;
-                return position;
+                return tuple.Item1;
             }
         }
         /// <summary>
@@ -211,7 +200,7 @@ namespace Closures {
                 // With ascending stops, t0 ≤ offset < t1, so t1 - t0 is positive and t lies in [0,
                 // 1). Example: stops at 0.2 and 0.6 with offset 0.5 give t = 0.75. Duplicate
                 // positions produce a hard step to the later stop.
-                return (global::VelneNix.Maths.Rgba.Lerp (left,  right,  ((float)global::VelneNix.Maths.Scalar.Clamp (((float)(((float)(offset - t0)) / ((float)(t1 - t0)))), 0f,  1f))));
+                return (global::VelneNix.Maths.Rgba.Lerp (left,  right,  global::VelneNix.Maths.Scalar.Clamp ((offset - t0) / (t1 - t0), 0f,  1f)));
             }
         }
     }
