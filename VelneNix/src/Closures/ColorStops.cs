@@ -141,14 +141,6 @@ namespace Closures {
                 return tuple.Item1;
             }
         }
-        [global::System.Serializable]
-        internal class SecondItemSelector : global::Microsoft.FSharp.Core.FSharpFunc<global::System.Tuple<float,  global::VelneNix.Maths.Rgba>, float> {
-            internal SecondItemSelector () {
-            }
-            public sealed override float Invoke (global::System.Tuple<float,  global::VelneNix.Maths.Rgba> tuple) {
-                return tuple.Item1;
-            }
-        }
         /// <summary>
         /// Matches a stop whose position is strictly above offset. A stop placed exactly at offset
         /// does not match, so it becomes the lower end of the interval.

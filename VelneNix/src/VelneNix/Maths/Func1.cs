@@ -63,7 +63,7 @@ namespace VelneNix.Maths
         /// </summary>
         public static Func<float, VelneNix.Maths.Rgba> RgbaMap(uint max, uint[,] stops)
         {
-            FSharpFunc<Tuple<float, VelneNix.Maths.Rgba>, float> keySelector = new Closures.ColorStops.SecondItemSelector();
+            FSharpFunc<Tuple<float, VelneNix.Maths.Rgba>, float> keySelector = new Closures.ColorStops.FirstItemSelector();
             int count = stops.GetLength(0);
             Tuple<float, VelneNix.Maths.Rgba>[] entries = new Tuple<float, VelneNix.Maths.Rgba>[count];
             for (int index = 0; index < count; index++)
