@@ -81,27 +81,27 @@ namespace VelneNix.Maths {
             // One more slot than the rounded-up octave count, so 3.2 octaves gives ceil 4 plus 1 =
             // 5 weights and exactly 3 octaves gives 4. Octaves in (-2, -1] give 0 slots and an
             // empty array.
-            int count = ((int) (float) Math.Ceiling((double) octaves)) + 1;
+            int count = ((int) Math.Ceiling((double) octaves)) + 1;
             // Only reached when ceil(octaves) is -2 or lower, for example octaves -2 giving count
             // -1. The error names "count", not the octaves argument.
             if (count < 0) {
                 throw new ArgumentException(LanguagePrimitives.ErrorStrings.InputMustBeNonNegativeString, "count");
             }
-            float[] numArray = new float[count];
-            int num3 = 0;
-            int num4 = count - 1;
+            float[] exponents = new float[count];
+            int index = 0;
+            int last = count - 1;
             // Skips the do-while when count is 0. Without this check the body would run once and
             // write past the end of the empty array.
-            if (num4 >= num3) {
+            if (last >= index) {
                 do {
                     // Each slot is filled in index order, from 0 to count - 1, and the full count
                     // is passed with its index.
-                    numArray[num3] = cw(octaves, lacunarity, h, count, num3);
-                    num3++;
+                    exponents[index] = getExponent(octaves, lacunarity, h, count, index);
+                    index++;
                 }
-                while (num3 != (num4 + 1));
+                while (index != (last + 1));
             }
-            return numArray;
+            return exponents;
         }
 
         /// <summary>
@@ -109,7 +109,7 @@ namespace VelneNix.Maths {
         /// octaves, the remainder octave, so exactly 3 octaves gives [1, 0.5, 0.25, 0] for
         /// lacunarity 2 and h 1, and 2.5 octaves gives [1, 0.5, 0.25, 0.0625].
         /// </summary>
-        internal static float cw(float octaves, float lacunarity, float h, int count, int i) {
+        internal static float getExponent(float octaves, float lacunarity, float h, int count, int i) {
             float weight = Scalar.Pow(lacunarity, -i * h);
             if (i == count - 1) {
                 weight = weight * (octaves - (int) octaves);
