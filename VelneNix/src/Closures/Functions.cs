@@ -25,13 +25,7 @@ namespace Closures {
             internal NormFunction () {
             }
             public sealed override float Invoke (global::VelneNix.Maths.Vector p) {
-                global::VelneNix.Maths.Vector point = p;
-                float lengthSquared;
-                {
-                    global::VelneNix.Maths.Vector v = point;
-                    float t = global::VelneNix.Maths.Vector.Dot (v, v);
-                    lengthSquared = t;
-                };
+                float lengthSquared = global::VelneNix.Maths.Vector.Dot (p, p);
                 // The square root is taken in double and narrowed back to float. A dot product of
                 // a vector with itself is never negative, so a finite point never yields NaN here.
                 return ((float)global::System.Math.Sqrt ((double)lengthSquared));
@@ -46,8 +40,7 @@ namespace Closures {
             internal SquaredNormFunction () {
             }
             public sealed override float Invoke (global::VelneNix.Maths.Vector p) {
-                global::VelneNix.Maths.Vector point = p;
-                return global::VelneNix.Maths.Vector.Dot (point, point);
+                return global::VelneNix.Maths.Vector.Dot (p, p);
             }
         }
         /// <summary>
@@ -251,13 +244,7 @@ namespace Closures {
                     normalizedAngle = rawAngle;
                 };
                 angle = normalizedAngle;
-                global::VelneNix.Maths.Vector point = p;
-                float lengthSquared;
-                {
-                    global::VelneNix.Maths.Vector v = point;
-                    float t = global::VelneNix.Maths.Vector.Dot (v, v);
-                    lengthSquared = t;
-                };
+                float lengthSquared = global::VelneNix.Maths.Vector.Dot (p, p);
                 radius = ((float)global::System.Math.Sqrt ((double)lengthSquared));
                 float turns = (angle / global::VelneNix.Maths.Scalar.TwoPi);
                 // With u = radius/radiusRate - turns, floor(u + 0.5) rounds u to the nearest
@@ -294,16 +281,12 @@ namespace Closures {
                 int octave = 0;
                 for (; (octave < exp.Length); octave = (octave + 1)) {
                     // Example with exp = [1, 0.5] and lacunarity 2: basis(p) + 0.5 · basis(2p).
-                    sum = ((((float)sum) + (((float)basis.Invoke (current)) * ((float)exp [octave]))));
-                    {
-                        // Scaling happens after sampling, so the first octave always sees the
-                        // unscaled point.
-                        global::VelneNix.Maths.Vector previous = current;
-                        global::VelneNix.Maths.Vector t = (previous * lacunarity);
-                        current = t;
-                    };
+                    sum = sum + basis.Invoke (current) * exp [octave];
+                    // Scaling happens after sampling, so the first octave always sees the
+                    // unscaled point.
+                    current = current * lacunarity;
                 };
-                return ((float)sum);
+                return sum;
             }
         }
         /// <summary>
@@ -325,23 +308,8 @@ namespace Closures {
                 global::VelneNix.Maths.Vector current = point;
                 int octave = 0;
                 for (; (octave < exp.Length); octave = (octave + 1)) {
-                    {
-                        global::VelneNix.Maths.Vector previousSum = sum;
-                        global::VelneNix.Maths.Vector contribution;
-                        {
-                            global::VelneNix.Maths.Vector sample = basis.Invoke (current);
-                            float weight = exp [octave];
-                            global::VelneNix.Maths.Vector scaled = (sample * weight);
-                            contribution = scaled;
-                        };
-                        global::VelneNix.Maths.Vector t = (previousSum + contribution);
-                        sum = t;
-                    };
-                    {
-                        global::VelneNix.Maths.Vector previous = current;
-                        global::VelneNix.Maths.Vector t = (previous * lacunarity);
-                        current = t;
-                    };
+                    sum = sum + basis.Invoke (current) * exp [octave];
+                    current = current * lacunarity;
                 };
                 return sum;
             }
@@ -368,7 +336,7 @@ namespace Closures {
                 global::VelneNix.Maths.Vector current = point;
                 int octave = 0;
                 for (; (octave < exp.Length); octave = (octave + 1)) {
-                    float signal = ((((float)(((float)basis.Invoke (current)) + ((float)offset))) * ((float)exp [octave])));
+                    float signal = (basis.Invoke (current) + offset) * exp [octave];
                     float next;
                     // Example with exp = [1, 1]: value = (b0 + offset) + (b1 + offset), where b0
                     // is sampled at p and b1 at p · lacunarity. A zero signal in any multiplied
@@ -379,11 +347,7 @@ namespace Closures {
                         next = (value * signal);
                     };
                     value = next;
-                    {
-                        global::VelneNix.Maths.Vector previous = current;
-                        global::VelneNix.Maths.Vector t = (previous * lacunarity);
-                        current = t;
-                    };
+                    current = current * lacunarity;
                 };
                 return value;
             }
@@ -406,7 +370,7 @@ namespace Closures {
                 this.exp = exp;
             }
             public sealed override float Invoke (global::VelneNix.Maths.Vector point) {
-                float value = ((((float)offset) + ((float)basis.Invoke (point))));
+                float value = offset + basis.Invoke (point);
                 // The loop starts at octave 1, so the point is scaled once here to match that
                 // octave.
                 global::VelneNix.Maths.Vector current = (point * lacunarity);
@@ -415,13 +379,9 @@ namespace Closures {
                     // Example with offset 0.5, first sample 0.5 (value 1), next sample 0.5 and
                     // exp[1] 0.5: value becomes 1 + 1 · 1 · 0.5 = 1.5.
                     value = value + value * (basis.Invoke (current) + offset) * exp [octave];
-                    {
-                        global::VelneNix.Maths.Vector previous = current;
-                        global::VelneNix.Maths.Vector t = (previous * lacunarity);
-                        current = t;
-                    };
+                    current = current * lacunarity;
                 };
-                return ((float)value);
+                return value;
             }
         }
         /// <summary>
@@ -442,7 +402,7 @@ namespace Closures {
                 this.exp = exp;
             }
             public sealed override float Invoke (global::VelneNix.Maths.Vector point) {
-                float value = (((float)(((float)(offset + ((float)basis.Invoke (point)))) * ((float)exp [0]))));
+                float value = (offset + basis.Invoke (point)) * exp [0];
                 float weight = value;
                 global::VelneNix.Maths.Vector current = (point * lacunarity);
                 int octave = 1;
@@ -452,18 +412,14 @@ namespace Closures {
                     if ((weight > 1f)) {
                         weight = 1f;
                     };
-                    float signal = ((((float)(((float)basis.Invoke (current)) + ((float)offset))) * ((float)exp [octave])));
+                    float signal = (basis.Invoke (current) + offset) * exp [octave];
                     // Example: a first value of 0.8 makes the weight 0.8. A signal of 0.5 then
                     // adds 0.4 and leaves a weight of 0.4 for the next octave.
-                    value = ((((float)value) + (((float)weight) * ((float)signal))));
-                    weight = (((float)weight) * ((float)signal));
-                    {
-                        global::VelneNix.Maths.Vector previous = current;
-                        global::VelneNix.Maths.Vector t = (previous * lacunarity);
-                        current = t;
-                    };
+                    value = value + weight * signal;
+                    weight = weight * signal;
+                    current = current * lacunarity;
                 };
-                return ((float)value);
+                return value;
             }
         }
         /// <summary>
@@ -488,29 +444,25 @@ namespace Closures {
             }
             public sealed override float Invoke (global::VelneNix.Maths.Vector point) {
                 float signal;
-                float ridge = ((((float)offset) - ((float)global::VelneNix.Maths.Scalar.Abs (((float)basis.Invoke (point))))));
-                signal = (((float)(((float)ridge) * ((float)ridge))));
+                float ridge = offset - global::VelneNix.Maths.Scalar.Abs (basis.Invoke (point));
+                signal = ridge * ridge;
                 float value = signal;
                 global::VelneNix.Maths.Vector current = point;
                 int octave = 1;
                 for (; (octave < exp.Length); octave = (octave + 1)) {
-                    {
-                        // Unlike the other sums, scaling happens before sampling here, because the
-                        // first octave was taken outside the loop. Octave i therefore samples
-                        // point · lacunarity^i.
-                        global::VelneNix.Maths.Vector previous = current;
-                        global::VelneNix.Maths.Vector t = (previous * lacunarity);
-                        current = t;
-                    };
+                    // Unlike the other sums, scaling happens before sampling here, because the
+                    // first octave was taken outside the loop. Octave i therefore samples
+                    // point · lacunarity^i.
+                    current = current * lacunarity;
                     // This reads the previous octave's signal, so it must stay before signal is
                     // overwritten below. Example: offset 1 and a previous basis of 0 give signal
                     // 1, and with gain 2 the weight clamps to 1.
-                    float weight = (global::VelneNix.Maths.Scalar.Clamp ((((float)signal) * ((float)gain)),  0f,  1f));
-                    float nextRidge = ((((float)offset) - ((float)global::VelneNix.Maths.Scalar.Abs (((float)basis.Invoke (current))))));
-                    signal = (((float)(((float)(((float)nextRidge) * ((float)nextRidge))) * ((float)weight))));
-                    value = ((((float)value) + (((float)signal) * ((float)exp [octave]))));
+                    float weight = global::VelneNix.Maths.Scalar.Clamp (signal * gain,  0f,  1f);
+                    float nextRidge = offset - global::VelneNix.Maths.Scalar.Abs (basis.Invoke (current));
+                    signal = nextRidge * nextRidge * weight;
+                    value = value + signal * exp [octave];
                 };
-                return ((float)value);
+                return value;
             }
         }
         /// <summary>
@@ -528,12 +480,11 @@ namespace Closures {
                 this.distortion = distortion;
             }
             public sealed override T Invoke (global::VelneNix.Maths.Vector point) {
-                global::System.Func<global::VelneNix.Maths.Vector, global::VelneNix.Maths.Vector> noise = vectorNoise;
                 global::VelneNix.Maths.Vector displacement, warp;
                 // The warp is read at a point shifted by (0.5, 0.5). Changing this shift moves the
                 // whole displacement pattern relative to basis.
                 global::VelneNix.Maths.Vector half = new global::VelneNix.Maths.Vector (0.5f, 0.5f);
-                warp = (noise.Invoke ((point + half)));
+                warp = (vectorNoise.Invoke ((point + half)));
                 displacement = (warp * distortion);
                 return (basis.Invoke ((point + displacement)));
             }
