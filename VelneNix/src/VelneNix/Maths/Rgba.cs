@@ -66,7 +66,7 @@ namespace VelneNix.Maths
         /// </summary>
         private static bool SameComponent(float left, float right)
         {
-            if (left != left && !(right == right))
+            if (float.IsNaN(left) && float.IsNaN(right))
             {
                 return true;
             }
